@@ -40,6 +40,8 @@ public static class Program
 		FB.AddUser("Anna", 42);
 		FB.AddUser("Marco", 17);
 		FB.AddUser("Giulia", 8);
+		server.Add("3f9a1c", 57);
+		server.Add("b07d22", 31);
 		Host.Load("Menu");
 	}
 }

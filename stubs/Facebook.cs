@@ -1,10 +1,12 @@
 // Stand-in for the Facebook SDK (namespaces Facebook and Facebook.MiniJSON). The sign-in service
 // is not rebuilt: a small graph of users is kept in memory, one of them "me", and FB.API answers
-// the queries the game makes from it, in the Graph API's JSON shape.
+// the queries the game makes from it, in the Graph API's JSON shape. Like the SDK, it answers in a
+// later frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
+using UnityEngine;
 
 namespace Facebook
 {
@@ -55,23 +57,31 @@ namespace Facebook
 
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
 		{
-			onInitComplete();
+			Host.Later(() => onInitComplete());
 		}
 
 		public static void Login(string scope, FacebookDelegate callback)
 		{
-			if (Offline) { callback(new FBResult(null, NoConnection)); return; }
-			if (CancelNextLogin) { CancelNextLogin = false; callback(new FBResult("{\"is_logged_in\":false}")); return; }
-			IsLoggedIn = Me != null;
-			callback(new FBResult("{\"is_logged_in\":" + (IsLoggedIn ? "true" : "false") + "}"));
+			Host.Later(() =>
+			{
+				if (Offline) { callback(new FBResult(null, NoConnection)); return; }
+				if (CancelNextLogin) { CancelNextLogin = false; callback(new FBResult("{\"is_logged_in\":false}")); return; }
+				IsLoggedIn = Me != null;
+				callback(new FBResult("{\"is_logged_in\":" + (IsLoggedIn ? "true" : "false") + "}"));
+			});
 		}
 
 		public static void PublishInstall(FacebookDelegate callback)
 		{
-			callback(Offline ? new FBResult(null, NoConnection) : new FBResult("true"));
+			Host.Later(() => callback(Offline ? new FBResult(null, NoConnection) : new FBResult("true")));
 		}
 
 		public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData = null)
+		{
+			Host.Later(() => Answer(query, method, callback, formData));
+		}
+
+		private static void Answer(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData)
 		{
 			if (Offline) { callback(new FBResult(null, NoConnection)); return; }
 			if (!IsLoggedIn) { callback(new FBResult(null, "An active access token must be used to query information about the current user.")); return; }

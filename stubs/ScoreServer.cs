@@ -51,6 +51,7 @@ namespace ScoreServerStandIn
 				lock (allTime) answer = Board(q["id"], score, day, type);
 			}
 			byte[] body = Encoding.UTF8.GetBytes(answer);
+			context.Response.KeepAlive = false;
 			context.Response.ContentType = "text/plain; charset=utf-8";
 			context.Response.OutputStream.Write(body, 0, body.Length);
 			context.Response.Close();
@@ -68,10 +69,10 @@ namespace ScoreServerStandIn
 			return text.ToString();
 		}
 
-		/// <summary>Records a score as another device would, to fill the boards.</summary>
-		public void Add(string id, int score, int day)
+		/// <summary>Records another device's best of all time, to fill that board.</summary>
+		public void Add(string id, int score)
 		{
-			lock (allTime) Board(id, score, day, 0);
+			lock (allTime) allTime[id] = score;
 		}
 
 		public void Dispose()

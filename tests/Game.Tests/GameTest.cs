@@ -30,6 +30,17 @@ public abstract class GameTest
 		foreach (string line in lines) Commands.Run(line, Server, Output);
 	}
 
+	/// <summary>Runs frames until the condition holds, giving the network time to answer.</summary>
+	protected void WaitFor(System.Func<bool> condition)
+	{
+		for (int i = 0; i < 500 && !condition(); i++)
+		{
+			Run("frames 1");
+			System.Threading.Thread.Sleep(10);
+		}
+		Assert.True(condition());
+	}
+
 	protected static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 	protected static StateManager Player { get { return GameObject.Find("Player").GetComponent<StateManager>(); } }
 }
