@@ -17,8 +17,17 @@ namespace ScoreServerStandIn
 		private readonly HttpListener listener = new HttpListener();
 		private readonly Dictionary<string, int> allTime = new Dictionary<string, int>();
 		private readonly Dictionary<(int, string), int> daily = new Dictionary<(int, string), int>();
-		/// <summary>While set, every request is dropped as if there were no connection.</summary>
-		public bool Offline;
+		/// <summary>While set, the server does not listen: every connection is refused.</summary>
+		public bool Offline
+		{
+			get { return !listener.IsListening; }
+			set
+			{
+				if (value == Offline) return;
+				if (value) listener.Stop();
+				else { listener.Start(); listener.BeginGetContext(Serve, null); }
+			}
+		}
 		public string Url { get; private set; }
 
 		public ScoreServer()
@@ -38,7 +47,6 @@ namespace ScoreServerStandIn
 			HttpListenerContext context;
 			try { context = listener.EndGetContext(result); listener.BeginGetContext(Serve, null); }
 			catch (Exception) { return; }
-			if (Offline) { context.Response.Abort(); return; }
 			var q = context.Request.QueryString;
 			string answer;
 			if (!int.TryParse(q["score"], out int score) || !int.TryParse(q["day"], out int day) || !int.TryParse(q["type"], out int type) || string.IsNullOrEmpty(q["id"]))
