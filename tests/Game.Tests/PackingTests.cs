@@ -22,3 +22,30 @@ public class PackingTests
 		Assert.False(new SP_Guillotine(10, 10).Pack(new List<SP_Rect> { new SP_Rect(11, 1) }));
 	}
 }
+
+public class HelperTests
+{
+	[Fact]
+	public void ZeroDivideAndEndsWith()
+	{
+		Assert.True(SP_Helper.Zero(-0f));
+		Assert.False(SP_Helper.Zero(0.001f));
+		Assert.Equal(2.5f, SP_Helper.Divide(5, 2));
+		Assert.Equal(0f, SP_Helper.Divide(5, 0));
+		Assert.True(SP_Helper.EndsWith("sprite.png", ".png"));
+		Assert.True(SP_Helper.EndsWith("abc", ""));
+		Assert.False(SP_Helper.EndsWith("png", ".png"));
+		Assert.False(SP_Helper.EndsWith("sprite.jpg", ".png"));
+	}
+
+	[Fact]
+	public void SafeDestroyWaitsForTheEndOfTheFrame()
+	{
+		UnityEngine.Host.Reset();
+		UnityEngine.GameObject go = new UnityEngine.GameObject("atlas");
+		SP_Helper.SafeDestroy(go);
+		Assert.NotNull(UnityEngine.GameObject.Find("atlas"));
+		UnityEngine.Host.Frame();
+		Assert.Null(UnityEngine.GameObject.Find("atlas"));
+	}
+}
