@@ -110,8 +110,8 @@ public static class Commands
 	/// <summary>Where a click aims: the centre of the object's box, or its position.</summary>
 	static Vector3 Center(GameObject go)
 	{
-		BoxCollider box = go.GetComponent<BoxCollider>();
-		return box == null ? go.transform.position : go.transform.position + Vector3.Scale(box.center, go.transform.localScale);
+		Collider box = go.GetComponent<Collider>();
+		return box == null ? go.transform.position : box.bounds.center;
 	}
 
 	/// <summary>The object of that name whose collider lies nearest to the given one.</summary>
@@ -121,14 +121,11 @@ public static class Commands
 		return Host.Objects().Where(o => o.name == name && o != from).OrderBy(o =>
 		{
 			Collider2D c = o.GetComponent<Collider2D>();
-			Bounds b = c == null ? new Bounds(o.transform.position, Vector3.zero) : new Bounds(Vector3.Scale(Box(c), o.transform.localScale) + o.transform.position, Vector3.Scale(Size(c), o.transform.localScale));
-			float dx = Math.Max(0, Math.Abs(p.x - b.center.x) - Math.Abs(b.extents.x)), dy = Math.Max(0, Math.Abs(p.y - b.center.y) - Math.Abs(b.extents.y));
+			Bounds b = c == null ? new Bounds(o.transform.position, Vector3.zero) : c.bounds;
+			float dx = Math.Max(0, Math.Abs(p.x - b.center.x) - b.extents.x), dy = Math.Max(0, Math.Abs(p.y - b.center.y) - b.extents.y);
 			return dx * dx + dy * dy;
 		}).FirstOrDefault();
 	}
-
-	static Vector3 Box(Collider2D c) { return c is BoxCollider2D b ? (Vector3)b.center : Vector3.zero; }
-	static Vector3 Size(Collider2D c) { return c is BoxCollider2D b ? (Vector3)b.size : new Vector3(1, 1, 0); }
 
 	/// <summary>Prints what the screen would show, and what was heard, opened and called since the last show.</summary>
 	public static void Show(TextWriter output)

@@ -225,11 +225,8 @@ public static class Scenes
 		GameObject stop = Obj("stop", -16, 8, cam, 10);
 		Sprite(stop, "stop", false);
 		stop.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
-		GameObject timerPausa = Obj("Timer_Pausa", 0, 0, cam, 10);
-		Text(timerPausa, string.Empty);
-		timerPausa.AddComponent<Script_Timer_Pausa>();
-		Text(Obj("FPS", 0, 9, cam, 10), string.Empty);
-		GameObject.Find("FPS").AddComponent<FPSCounter>();
+		Text(Obj("Timer_Pausa", 0, 0, cam, 10), string.Empty).gameObject.AddComponent<Script_Timer_Pausa>();
+		Text(Obj("FPS", 0, 9, cam, 10), string.Empty).gameObject.AddComponent<FPSCounter>();
 
 		GameObject player = Obj("Player", 0, 0);
 		player.layer = 8;
@@ -412,9 +409,7 @@ public static class Scenes
 		Button("AllTime", "All time", 6, 8);
 		Button("Play", "Play", 15, -8.5f, 4);
 		Obj("RankSpace", 0, -1.5f, null, 1).AddComponent<BoxCollider>().size = new Vector3(24, 13, 1);
-		Text(Obj("ScoreLabel", 15, 3), string.Empty);
-		GameObject.Find("ScoreLabel").AddComponent<ScoreLabel>();
-		Text(Obj("BestScoreLabel", 15, 1), string.Empty);
-		GameObject.Find("BestScoreLabel").AddComponent<BestScoreLabel>();
+		Text(Obj("ScoreLabel", 15, 3), string.Empty).gameObject.AddComponent<ScoreLabel>();
+		Text(Obj("BestScoreLabel", 15, 1), string.Empty).gameObject.AddComponent<BestScoreLabel>();
 	}
 }

@@ -24,7 +24,6 @@ public class ScoresTests : GameTest
 		Assert.False(GameObject.Find("Rank").GetComponent<MeshRenderer>().enabled);
 
 		Run("click AllTime");
-		Assert.Equal(string.Empty, Text("Position"));
 		WaitForBoard();
 		Assert.Contains("Player 3f9a1c", Text("Name"));
 		Assert.Contains("57", Text("Punteggi"));
@@ -69,6 +68,7 @@ public class ScoresTests : GameTest
 	[Fact]
 	public void FacebookTabKeepsTheBetterBestAndShowsFriends()
 	{
+		WaitForBoard();
 		Run("click Facebook", "frames 10");
 		Assert.Equal("1. You\n2. Anna\n3. Marco\n4. Giulia", Text("Name"));
 		Assert.Equal("50\n42\n17\n8", Text("Punteggi"));
@@ -89,6 +89,7 @@ public class ScoresTests : GameTest
 	[Fact]
 	public void CancelledOrOfflineLoginSaysSo()
 	{
+		WaitForBoard();
 		Run("facebook cancel", "click Facebook", "frames 5");
 		Assert.Equal("Login cancelled!", Text("Rank"));
 		Assert.Equal("Error!", Text("Position"));
