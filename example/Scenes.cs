@@ -30,7 +30,8 @@ public static class Scenes
 	static GameObject Obj(string name, float x, float y, GameObject parent = null, float z = 0)
 	{
 		GameObject go = new GameObject(name);
-		Place(go, x, y, z, parent);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.position = (parent == null ? Vector3.zero : parent.transform.position) + new Vector3(x, y, z);
 		return go;
 	}
 
@@ -39,16 +40,6 @@ public static class Scenes
 		GameObject go = Host.Prefab(name, parent);
 		go.transform.position = (parent == null ? Vector3.zero : parent.transform.position) + new Vector3(x, y, 0);
 		return go;
-	}
-
-	static void Place(GameObject go, float x, float y, float z, GameObject parent)
-	{
-		if (parent != null)
-		{
-			go.transform.parent = parent.transform;
-			go.transform.position = parent.transform.position + new Vector3(x, y, z);
-		}
-		else go.transform.position = new Vector3(x, y, z);
 	}
 
 	static SpriteRenderer Sprite(GameObject go, string sprite, bool enabled = true)
@@ -68,9 +59,9 @@ public static class Scenes
 	}
 
 	/// <summary>A screen button: a text with a box that the camera's rays hit.</summary>
-	static GameObject Button(string name, string text, float x, float y, float width = 6, GameObject parent = null)
+	static GameObject Button(string name, string text, float x, float y, float width = 6)
 	{
-		GameObject go = Obj(name, x, y, parent);
+		GameObject go = Obj(name, x, y);
 		Text(go, text);
 		go.AddComponent<BoxCollider>().size = new Vector3(width, 2, 1);
 		return go;
@@ -103,11 +94,11 @@ public static class Scenes
 		return Enumerable.Range(1, count).Select(i => new Sprite(name + "_" + i)).ToList();
 	}
 
-	static GameObject Camera(float orthographicSize = 10)
+	static GameObject Camera()
 	{
 		GameObject cam = Obj("Main_Camera", 0, 0, null, -10);
 		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>().orthographicSize = orthographicSize;
+		cam.AddComponent<Camera>().orthographicSize = 10;
 		return cam;
 	}
 
