@@ -102,12 +102,10 @@ public class Camera_Punteggi : MonoBehaviour {
     void MyFacebookScoreCallbackAvvio(FBResult result)
     {
 
-        // The cast of "data" sits outside the try, so a response without that key throws instead
-        // of falling back to publishing.
-        var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
-        var listData = (List<object>)dict["data"];
         try
         {
+            var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
+            var listData = (List<object>)dict["data"];
             // When the player has no score yet, the list is empty and indexing throws. The catch
             // then publishes the local best.
             Dictionary<string, object> dataElement = (Dictionary<string, object>)listData[0];
@@ -308,9 +306,9 @@ public class Camera_Punteggi : MonoBehaviour {
 	// Callback del mio punteggio
 	private void MyFacebookScoreCallback(FBResult result){
 		
-		var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
-		var listData = (List<object>) dict["data"];
 		try{
+			var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
+			var listData = (List<object>) dict["data"];
 			Dictionary<string, object> dataElement = (Dictionary<string, object>) listData[0];
 			
 			int punti = int.Parse(dataElement["score"] + string.Empty);
@@ -335,7 +333,8 @@ public class Camera_Punteggi : MonoBehaviour {
 		listaAmiciFace.Clear();
 		
 		var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
-		mioNomeFacebook = string.Empty+dict["name"];
+		if(dict != null && dict.ContainsKey("name"))
+			mioNomeFacebook = string.Empty+dict["name"];
 		
 		FB.API("YOUR_FACEBOOK_APP_ID/scores?fields=score,user",HttpMethod.GET,FriendRankCallback);
 	}
@@ -348,6 +347,11 @@ public class Camera_Punteggi : MonoBehaviour {
 		
 		// Deserializzazione del risultato
 		var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
+		if(dict == null || !dict.ContainsKey("data")){
+			GameObject.Find("Rank").GetComponent<TextMesh>().text = "Error! Check your internet\nconnection.";
+			GameObject.Find("Position").GetComponent<TextMesh>().text = "Error!";
+			return;
+		}
 		var listData = (List<object>) dict["data"];
         // ---
 		
@@ -510,8 +514,7 @@ public class Camera_Punteggi : MonoBehaviour {
                     deltay = pos.y;
 
                     // range is the scroll offset, kept between 0 and height - 12.71. A step past
-                    // the top jumps to the fixed start position; a step past zero moves back by
-                    // the remaining range.
+                    // either end moves only by what is left of the range.
                     if (range - deltay > 0)
                     {
                         if (range - deltay < GameObject.Find("Rank").renderer.bounds.size.y - 12.71f)
@@ -521,7 +524,7 @@ public class Camera_Punteggi : MonoBehaviour {
                         }
                         else if (range - deltay > GameObject.Find("Rank").renderer.bounds.size.y - 12.71f)
                         {
-                            GameObject.Find("Rank").transform.position = new Vector3(-5.840541f, 4.933399f, -0.2f);
+                            GameObject.Find("Rank").transform.position = new Vector3(GameObject.Find("Rank").transform.position.x, GameObject.Find("Rank").transform.position.y - (GameObject.Find("Rank").renderer.bounds.size.y - 12.71f - range), GameObject.Find("Rank").transform.position.z);
                             range = GameObject.Find("Rank").renderer.bounds.size.y - 12.71f;
                         }
                     }
@@ -564,7 +567,7 @@ public class Camera_Punteggi : MonoBehaviour {
                     }
                     else if (range - deltay > GameObject.Find("Rank").renderer.bounds.size.y - 12.71f)
                     {
-                        GameObject.Find("Rank").transform.position = new Vector3(-5.840541f, 4.933399f, -0.2f);
+                        GameObject.Find("Rank").transform.position = new Vector3(GameObject.Find("Rank").transform.position.x, GameObject.Find("Rank").transform.position.y - (GameObject.Find("Rank").renderer.bounds.size.y - 12.71f - range), GameObject.Find("Rank").transform.position.z);
                         range = GameObject.Find("Rank").renderer.bounds.size.y - 12.71f;
                     }
                 }

@@ -43,6 +43,12 @@ public class ScoresTests : GameTest
 		Run("press 640 300", "move 640 250", "move 640 200", "release");
 		Assert.True(rank.position.y < y - 2);
 		Assert.Equal(rank.position.y, GameObject.Find("Name").transform.position.y);
+
+		// Dragged and gliding past the end, the label stops there and the offset agrees with it.
+		Camera_Punteggi scores = GameObject.Find("Main_Camera").GetComponent<Camera_Punteggi>();
+		for (int i = 0; i < 6; i++) Run("press 640 700", "move 640 400", "move 640 100", "release", "frames 5");
+		Assert.Equal(rank.renderer.bounds.size.y - 12.71f, scores.range, 3);
+		Assert.Equal(y - scores.range, rank.position.y, 3);
 	}
 
 	[Fact]
@@ -97,5 +103,10 @@ public class ScoresTests : GameTest
 
 		Run("network off", "click Facebook", "frames 5");
 		Assert.Equal("Error! Check your internet\nconnection.", Text("Rank"));
+
+		// Logged in, a failed score request still ends in the error message.
+		Run("network on", "click Facebook", "frames 10", "network off", "click Facebook", "frames 10");
+		Assert.Equal("Error! Check your internet\nconnection.", Text("Rank"));
+		Assert.Equal("Error!", Text("Position"));
 	}
 }
