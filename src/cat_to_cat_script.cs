@@ -55,11 +55,11 @@ public class cat_to_cat_script : MonoBehaviour {
 		}
 		// Removal waits until the piece is a full view width behind the camera in the run
 		// direction, and only while the player sprite is visible.
-		if (transform.position.x > GameObject.Find("Main_Camera").transform.position.x + width && initialSpeed > 0 && jumped) {
+		if (transform.position.x < GameObject.Find("Main_Camera").transform.position.x - width && initialSpeed > 0 && jumped) {
 			if(playerSpriteRenderer.enabled == true){
 				DestroyImmediate(this.gameObject);
 			}
-		} else if (transform.position.x < GameObject.Find("Main_Camera").transform.position.x - width && initialSpeed < 0 && jumped) {
+		} else if (transform.position.x > GameObject.Find("Main_Camera").transform.position.x + width && initialSpeed < 0 && jumped) {
 			if(playerSpriteRenderer.enabled == true){
 				DestroyImmediate(this.gameObject);
 			}

@@ -41,6 +41,23 @@ public class EndlessTests : GameTest
 		Run("frames 200");
 	}
 
+	[Fact]
+	public void WallPiecesAreRemovedOncePassed()
+	{
+		Run("key right", "frames 2");
+		GameObject piece = (GameObject)Object.Instantiate(GameObject.Find("terra").GetComponent<blocco_singolo_script>().cat_to_cat);
+		piece.transform.position = GameObject.Find("Player").transform.position + new Vector3(5, 0, 0);
+		Run("frames 1", "contact parete", "frames 1");
+		Camera camera = GameObject.Find("Main_Camera").camera;
+		float width = 2f * camera.orthographicSize * camera.aspect;
+		piece.transform.position = new Vector3(camera.transform.position.x + width + 1, piece.transform.position.y, 0);
+		Run("frames 1");
+		Assert.True(piece != null);
+		piece.transform.position = new Vector3(camera.transform.position.x - width - 1, piece.transform.position.y, 0);
+		Run("frames 1");
+		Assert.True(piece == null);
+	}
+
 	static List<GameObject> Moving() { return Named("blocco_basso_mov").Concat(Named("blocco_alto_mov")).ToList(); }
 
 	[Fact]
