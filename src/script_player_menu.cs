@@ -10,7 +10,7 @@ public class script_player_menu : MonoBehaviour {
 	int CORSA =1;
 
 
-	int ROLL = 1;
+	int ROLL = 3;
 	
 
 
