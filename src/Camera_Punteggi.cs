@@ -474,6 +474,8 @@ public class Camera_Punteggi : MonoBehaviour {
                 GameObject.Find("YourPosition").GetComponent<TextMesh>().text = string.Empty;
                 GameObject.Find("Position").GetComponent<TextMesh>().text = string.Empty;
 
+                // A new request number, so a board still on its way is not shown under this tab.
+                GameObject.Find("Timer").GetComponent<Timer_Tempo_Gioco>().getRequest();
                 CallFBInit();
 			}
 			

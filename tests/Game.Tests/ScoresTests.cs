@@ -81,6 +81,15 @@ public class ScoresTests : GameTest
 		Assert.Equal("1", Text("Position"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LoggedFacebook"));
 
+		// A board answer still on its way when the tab is tapped is not shown under it.
+		RankLabel label = GameObject.Find("Rank").GetComponent<RankLabel>();
+		System.Collections.IEnumerator older = label.GetScores(label.diffTime.Days, 0);
+		older.MoveNext();
+		Run("click Facebook", "frames 10");
+		WaitFor(() => ((WWW)older.Current).isDone);
+		older.MoveNext();
+		Assert.Equal("1. You\n2. Anna\n3. Marco\n4. Giulia", Text("Name"));
+
 		FB.Me.Score = 100;
 		Run("click Facebook", "frames 10");
 		Assert.Equal(100, PlayerPrefs.GetInt("BestScore"));
